@@ -39,8 +39,8 @@ namespace Clitch.Forms
 
         private ChatPanel Chat;
 
-        private ChatClient ChatReadClient = new ChatClient("irc.chat.twitch.tv", 6667);
-        private ChatClient ChatWriteClient = new ChatClient("irc.chat.twitch.tv", 6667);
+        private ChatClient ChatReadClient = new ChatClient(Properties.Settings.Default.TwitchChatServer, 6667);
+        private ChatClient ChatWriteClient = new ChatClient(Properties.Settings.Default.TwitchChatServer, 6667);
 
         private WindowsHook PlayerMouseHook;
 

@@ -24,7 +24,7 @@ namespace Clitch.Forms
 
         private void SettingsForm_Load(object sender, EventArgs e)
         {
-            VersionsLabel.Text = $"Clitch: {Application.ProductVersion}, Streamlink: {Streamlink.Streamlink.GetVersion()}, libVLC: {Vlc.GetVersion()}";
+            VersionsLabel.Text = $"Clitch: {Application.ProductVersion}, Streamlink: {Streamlink.Streamlink.GetVersion()}, libVLC: {Utils.Vlc.GetVersion()}";
             PopulateCheckBoxFromSetting(StartupUpdateCheckBox, ValidatedSettings.StartupUpdateCheck);
             PopulateComboBoxFromSetting(GameBatchSizeSelector, ValidatedSettings.GameBatchSize);
             PopulateComboBoxFromSetting(StreamBatchSizeSelector, ValidatedSettings.StreamBatchSize);

@@ -32,7 +32,7 @@ namespace Clitch.Providers
         /// <summary>
         /// Only stores the page used by every later fetch; nothing is fetched here.
         /// </summary>
-        public void SetUpUpdates(uint limit, uint offset)
+        public void SetUpUpdates(uint limit, uint offset = 0)
         {
             this.UpdateLimit  = limit;
             this.UpdateOffset = offset;

@@ -10,13 +10,13 @@ namespace Clitch.Twitch
     [JsonObject(MemberSerialization.OptIn)]
     public class ChatBadge
     {
-        [JsonProperty("alpha")]
-        public Uri AlphaUrl { get; private set; }
+        [JsonProperty("image_url_1x")]
+        public Uri SmallUrl { get; private set; }
 
-        [JsonProperty("image")]
+        [JsonProperty("image_url_2x")]
         public Uri ImageUrl { get; private set; }
 
-        [JsonProperty("svg")]
-        public Uri SvgUrl { get; private set; }
+        [JsonProperty("title")]
+        public string Title { get; private set; }
     }
 }

@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Threading;
 using System.Security.Authentication;
+using Clitch.Twitch.Chat;
 
 namespace Clitch.Twitch
 {

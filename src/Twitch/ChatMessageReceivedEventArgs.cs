@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Clitch.Twitch.Chat;
 
 namespace Clitch.Twitch
 {
@@ -20,22 +21,5 @@ namespace Clitch.Twitch
             Message = message;
             Tags = tags;
         }
-    }
-
-    /// <summary>
-    /// Values are single bits so they can be combined with | when choosing which kinds to read.
-    /// </summary>
-    [Flags]
-    public enum ChatMessageType
-    {
-        PrivMsg = 1,
-        Notice = 2,
-        HostTarget = 4,
-        ClearChat = 8,
-        UserState = 16,
-        /// <summary>
-        /// Every kind above, for selecting all of them at once.
-        /// </summary>
-        All = PrivMsg | Notice | HostTarget | ClearChat | UserState
     }
 }

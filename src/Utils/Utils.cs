@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+
+namespace Clitch.Utils
+{
+    public static class Utils
+    {
+        private delegate bool EnumWindowsProc(IntPtr hWnd, IntPtr lParam);
+
+        [DllImport("user32.dll")]
+        private static extern bool EnumChildWindows(IntPtr hWndParent, EnumWindowsProc lpEnumFunc, IntPtr lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        private static extern int GetWindowText(IntPtr hWnd, StringBuilder lpString, int nMaxCount);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        private static extern int GetWindowTextLength(IntPtr hWnd);
+
+        /// <summary>
+        /// Runs the action on the control's thread and returns once it has run.
+        /// </summary>
+        public static void InvokeIfRequired(this Control control, Action action)
+        {
+            if (control.InvokeRequired)
+                control.Invoke(action);
+            else
+                action();
+        }
+
+        /// <summary>
+        /// Shows the form, restores it when minimized, and brings it to the front.
+        /// </summary>
+        public static void ShowOrFocusForm(Form form)
+        {
+            if (!form.Visible)
+                form.Show();
+            if (form.WindowState == FormWindowState.Minimized)
+                form.WindowState = FormWindowState.Normal;
+            form.Activate();
+        }
+
+        /// <summary>
+        /// All windows below the parent, at any depth, whose text is the title.
+        /// </summary>
+        public static HashSet<IntPtr> FindChildWindows(IntPtr parent, string title)
+        {
+            var windows = new HashSet<IntPtr>();
+            EnumChildWindows(parent, (hWnd, lParam) =>
+            {
+                var text = new StringBuilder(GetWindowTextLength(hWnd) + 1);
+                GetWindowText(hWnd, text, text.Capacity);
+                if (text.ToString() == title)
+                    windows.Add(hWnd);
+                return true;
+            }, IntPtr.Zero);
+            return windows;
+        }
+    }
+}
