@@ -338,6 +338,9 @@ namespace Clitch.Forms
                 // right mouse button click
                 MouseHookStruct clickInfo = (MouseHookStruct)Marshal.PtrToStructure(lParam, typeof(MouseHookStruct));
 
+                // The menu is made on this form's thread, which owns it; the hook runs on another.
+                this.BeginInvoke(new Action(() =>
+                {
                 ContextMenuStrip contextMenu = new ContextMenuStrip();
                 if (PlayerPaused)
                 {
@@ -363,8 +366,6 @@ namespace Clitch.Forms
                     contextMenu.Items.Add("Reload stream title and stats", null, delegate (object sender, EventArgs e) { Provider.UpdateItems(true); });
                 }
 
-                this.BeginInvoke(new Action(() =>
-                {
                     contextMenu.Show(new Point(clickInfo.pt.x, clickInfo.pt.y));
                 }));
             }

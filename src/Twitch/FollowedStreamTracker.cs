@@ -10,7 +10,8 @@ namespace Clitch.Twitch
     /// <summary>
     /// Knows the channels a user follows and checks which of them are live, at once and then every
     /// interval. After each check it raises TrackingFinished; from the second check on, it also
-    /// tells which channels went live, changed their game or ended their stream.
+    /// tells which channels went live, changed their game or ended their stream. The events come on
+    /// the thread that started the tracking when that thread runs a message loop.
     /// </summary>
     public static class FollowedStreamTracker
     {
@@ -32,6 +33,7 @@ namespace Clitch.Twitch
         private static Dictionary<string, Stream> LiveStreams;
         private static HashSet<string> TrackedChannelIds;
         private static System.Timers.Timer TrackTimer;
+        private static SynchronizationContext EventContext;
 
         /// <summary>
         /// Reads the channels that the user follows.
@@ -65,6 +67,7 @@ namespace Clitch.Twitch
                         return;
                     TrackTimer.Dispose();
                 }
+                EventContext = SynchronizationContext.Current;
                 TrackTimer = new System.Timers.Timer(interval * 1000.0);
                 TrackTimer.Elapsed += (sender, e) => Track();
                 TrackTimer.Start();
@@ -115,16 +118,25 @@ namespace Clitch.Twitch
                         previousStreams.TryGetValue(channel.Id, out before);
                         streams.TryGetValue(channel.Id, out now);
                         if (before == null && now != null)
-                            StreamStarted?.Invoke(null, new ChannelStatusChangedEventArgs(now.ChannelInfo, now));
+                            Raise(() => StreamStarted?.Invoke(null, new ChannelStatusChangedEventArgs(now.ChannelInfo, now)));
                         else if (before != null && now == null)
-                            StreamEnded?.Invoke(null, new ChannelStatusChangedEventArgs(before.ChannelInfo, before));
+                            Raise(() => StreamEnded?.Invoke(null, new ChannelStatusChangedEventArgs(before.ChannelInfo, before)));
                         else if (before != null && before.Game != now.Game)
-                            GameChanged?.Invoke(null, new ChannelStatusChangedEventArgs(now.ChannelInfo, now));
+                            Raise(() => GameChanged?.Invoke(null, new ChannelStatusChangedEventArgs(now.ChannelInfo, now)));
                     }
                 }
 
-                TrackingFinished?.Invoke(null, EventArgs.Empty);
+                Raise(() => TrackingFinished?.Invoke(null, EventArgs.Empty));
             }
+        }
+
+        private static void Raise(Action raise)
+        {
+            SynchronizationContext context = EventContext;
+            if (context != null)
+                context.Post(state => raise(), null);
+            else
+                raise();
         }
 
         /// <summary>

@@ -77,6 +77,7 @@ def frame(width, height, number):
 class StreamHandler(BaseHTTPRequestHandler):
     def do_GET(self):
         size = self.server.size
+        log("info", "Got HTTP request from " + self.headers.get("User-Agent", "a player"))
         self.send_response(200)
         self.send_header("Content-Type", "video/x-msvideo" if size else "audio/x-wav")
         self.end_headers()
@@ -96,7 +97,7 @@ class StreamHandler(BaseHTTPRequestHandler):
             pass
 
     def log_message(self, format, *args):
-        log("debug", "HTTP: " + format % args)
+        pass
 
 
 def main(args):

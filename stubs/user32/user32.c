@@ -3,7 +3,8 @@
  * window handles are X windows, so window trees and names come from the X server. X has no
  * threads that own windows, so a window's "thread id" is the window itself, and a WH_MOUSE hook
  * on that thread sees the left and right button presses that land inside that window (read as
- * raw XInput 2 events, which leave the window's own event handling alone).
+ * raw XInput 2.2 events, which leave the window's own event handling alone and come even while
+ * another client, such as a window manager, grabs the pointer).
  */
 #include <X11/Xlib.h>
 #include <X11/Xatom.h>
@@ -184,7 +185,7 @@ static void *HookLoop(void *argument)
 {
     Hook *hook = argument;
     Display *display = OpenDisplay();
-    int opcode, event, error, major = 2, minor = 0;
+    int opcode, event, error, major = 2, minor = 2;
     if (!display || !XQueryExtension(display, "XInputExtension", &opcode, &event, &error) || XIQueryVersion(display, &major, &minor) != Success)
         return NULL;
 
