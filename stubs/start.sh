@@ -24,6 +24,6 @@ for name, value in addresses.items():
 open(config, "w", encoding="utf-8").write(text)
 PY
 
-mono "$bin/Clitch.exe" "$@"
+mono "$bin/Clitch.exe" "$@" || true
 # The updater may end Clitch and start it again: the stand-ins stay while any of them runs.
 while pgrep -f 'Clitch(\.Updater\.[0-9a-f]+)?\.exe' >/dev/null; do sleep 2; done

@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Clitch.Updater
@@ -67,16 +68,15 @@ namespace Clitch.Updater
 
             Console.WriteLine(UPDATE_STARTING_MESSAGE);
             Console.Out.Flush();
-            try
+            // Clitch is no child of this process, so its end is watched for rather than waited on.
+            DateTime timeOut = DateTime.Now.AddMilliseconds(APPLICATION_EXIT_TIMEOUT);
+            while (IsRunning(processId))
             {
-                if (!Process.GetProcessById(processId).WaitForExit(APPLICATION_EXIT_TIMEOUT))
+                if (DateTime.Now > timeOut)
                 {
                     return (int)UpdaterExitCode.ApplicationStillRunning;
                 }
-            }
-            catch (ArgumentException)
-            {
-                // The process has already ended.
+                Thread.Sleep(100);
             }
 
             string backupFolder = Path.Combine(Path.GetTempPath(), "Clitch.backup." + Guid.NewGuid().ToString("N"));
@@ -98,7 +98,9 @@ namespace Clitch.Updater
                             continue;
                         }
                         Directory.CreateDirectory(Path.GetDirectoryName(target));
-                        entry.ExtractToFile(target, true);
+                        // Deleted first, so that a link is replaced instead of written through.
+                        File.Delete(target);
+                        entry.ExtractToFile(target);
                     }
                 }
             }
@@ -119,6 +121,19 @@ namespace Clitch.Updater
             return (int)UpdaterExitCode.OK;
         }
 
+        private static bool IsRunning(int processId)
+        {
+            try
+            {
+                Process.GetProcessById(processId).Dispose();
+                return true;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
+        }
+
         private static void CopyFolder(string source, string target)
         {
             foreach (string folder in Directory.GetDirectories(source, "*", SearchOption.AllDirectories))
@@ -128,7 +143,8 @@ namespace Clitch.Updater
             Directory.CreateDirectory(target);
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
-                File.Copy(file, file.Replace(source, target), true);
+                File.Delete(file.Replace(source, target));
+                File.Copy(file, file.Replace(source, target));
             }
         }
     }

@@ -48,7 +48,7 @@ namespace Clitch.Updater
             process.Exited += (sender, e) =>
             {
                 if (!waitForExit)
-                    Raise(context, () => Exited?.Invoke(this, new UpdaterExitedEventArgs((UpdaterExitCode)process.ExitCode)));
+                    Raise(context, () => Exited?.Invoke(this, new UpdaterExitedEventArgs(GetExitCode(process))));
             };
 
             process.Start();
@@ -56,8 +56,16 @@ namespace Clitch.Updater
             if (waitForExit)
             {
                 process.WaitForExit();
-                Exited?.Invoke(this, new UpdaterExitedEventArgs((UpdaterExitCode)process.ExitCode));
+                Exited?.Invoke(this, new UpdaterExitedEventArgs(GetExitCode(process)));
             }
+        }
+
+        /// <summary>
+        /// Unix keeps only the low byte of an exit code, so -1 comes back as 255.
+        /// </summary>
+        private static UpdaterExitCode GetExitCode(Process process)
+        {
+            return (UpdaterExitCode)(sbyte)process.ExitCode;
         }
 
         private static void Raise(SynchronizationContext context, Action raise)
