@@ -43,6 +43,8 @@ namespace Clitch.Tests
             Server.StandardOutput.ReadLine();
 
             var settings = Properties.Settings.Default;
+            // Mono's settings fail to take a first value that is set before any is read.
+            settings.Reload();
             settings["TwitchApiUrl"] = BaseUrl + "kraken/";
             settings["TwitchBadgesUrl"] = BaseUrl + "badges/";
             settings["TwitchStaticContentUrl"] = BaseUrl + "static/";
