@@ -4,7 +4,9 @@ using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Threading;
+using System.Windows.Forms;
 using Clitch.Controls;
+using Clitch.Forms;
 using Clitch.Providers;
 using Clitch.Settings;
 using Clitch.Twitch;
@@ -21,6 +23,37 @@ namespace Clitch.Tests
         public TwitchTests(StandIn server)
         {
             Server = server;
+        }
+
+        private static IEnumerable<T> FindControls<T>(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T found)
+                    yield return found;
+                foreach (T grandChild in FindControls<T>(child))
+                    yield return grandChild;
+            }
+        }
+
+        [Fact]
+        public void MainWindow_OpensWithTheGameList()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            MainForm main = MainForm.GetInstance();
+            try
+            {
+                Assert.True(StandIn.WaitFor(() => FindControls<GamePanel>(main).Count() == 5));
+
+                Assert.Equal(new[] { "ALL THE GAMES", "Farm Builder", "Chess Tactics", "Retro Platformers", "Space Trader" }, FindControls<GamePanel>(main).Select(game => game.Title));
+                Assert.Single(FindControls<StreamTabControl>(main));
+                Assert.NotNull(main.Icon);
+            }
+            finally
+            {
+                main.Dispose();
+                SynchronizationContext.SetSynchronizationContext(null);
+            }
         }
 
         [Fact]

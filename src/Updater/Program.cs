@@ -53,7 +53,7 @@ namespace Clitch.Updater
                     {
                         return (int)UpdaterExitCode.VersionUpToDate;
                     }
-                    if (askUser && MessageBox.Show($"Clitch {newestVersion} is available. Clitch will be closed to install it and then started again.", "Clitch Update",
+                    if (askUser && MessageBox.Show($"Clitch {newestVersion} is available. Clitch will be closed to install it{(restartApplication ? " and then started again" : "")}.", "Clitch Update",
                         MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                     {
                         return (int)UpdaterExitCode.UserCanceledUpdate;
