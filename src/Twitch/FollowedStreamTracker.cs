@@ -118,25 +118,16 @@ namespace Clitch.Twitch
                         previousStreams.TryGetValue(channel.Id, out before);
                         streams.TryGetValue(channel.Id, out now);
                         if (before == null && now != null)
-                            Raise(() => StreamStarted?.Invoke(null, new ChannelStatusChangedEventArgs(now.ChannelInfo, now)));
+                            Utils.Utils.PostOrRun(EventContext, () => StreamStarted?.Invoke(null, new ChannelStatusChangedEventArgs(now.ChannelInfo, now)));
                         else if (before != null && now == null)
-                            Raise(() => StreamEnded?.Invoke(null, new ChannelStatusChangedEventArgs(before.ChannelInfo, before)));
+                            Utils.Utils.PostOrRun(EventContext, () => StreamEnded?.Invoke(null, new ChannelStatusChangedEventArgs(before.ChannelInfo, before)));
                         else if (before != null && before.Game != now.Game)
-                            Raise(() => GameChanged?.Invoke(null, new ChannelStatusChangedEventArgs(now.ChannelInfo, now)));
+                            Utils.Utils.PostOrRun(EventContext, () => GameChanged?.Invoke(null, new ChannelStatusChangedEventArgs(now.ChannelInfo, now)));
                     }
                 }
 
-                Raise(() => TrackingFinished?.Invoke(null, EventArgs.Empty));
+                Utils.Utils.PostOrRun(EventContext, () => TrackingFinished?.Invoke(null, EventArgs.Empty));
             }
-        }
-
-        private static void Raise(Action raise)
-        {
-            SynchronizationContext context = EventContext;
-            if (context != null)
-                context.Post(state => raise(), null);
-            else
-                raise();
         }
 
         /// <summary>

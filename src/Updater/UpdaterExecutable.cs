@@ -38,18 +38,14 @@ namespace Clitch.Updater
             var process = new Process
             {
                 StartInfo = new ProcessStartInfo(FileName, arguments) { UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true },
-                EnableRaisingEvents = true,
+                EnableRaisingEvents = !waitForExit,
             };
             process.OutputDataReceived += (sender, e) =>
             {
                 if (e.Data == Program.UPDATE_STARTING_MESSAGE)
-                    Raise(context, () => UpdateStarting?.Invoke(this, new UpdateStartingEventArgs()));
+                    Utils.Utils.PostOrRun(context, () => UpdateStarting?.Invoke(this, new UpdateStartingEventArgs()));
             };
-            process.Exited += (sender, e) =>
-            {
-                if (!waitForExit)
-                    Raise(context, () => Exited?.Invoke(this, new UpdaterExitedEventArgs(GetExitCode(process))));
-            };
+            process.Exited += (sender, e) => Utils.Utils.PostOrRun(context, () => Exited?.Invoke(this, new UpdaterExitedEventArgs(GetExitCode(process))));
 
             process.Start();
             process.BeginOutputReadLine();
@@ -66,14 +62,6 @@ namespace Clitch.Updater
         private static UpdaterExitCode GetExitCode(Process process)
         {
             return (UpdaterExitCode)(sbyte)process.ExitCode;
-        }
-
-        private static void Raise(SynchronizationContext context, Action raise)
-        {
-            if (context != null)
-                context.Post(state => raise(), null);
-            else
-                raise();
         }
     }
 

@@ -38,10 +38,7 @@ namespace Clitch.Utils
             var thread = new Thread(() =>
             {
                 T result = Method();
-                if (startingContext != null)
-                    startingContext.Post(state => Finish(result), null);
-                else
-                    Finish(result);
+                Utils.PostOrRun(startingContext, () => Finish(result));
             });
             thread.IsBackground = true;
             thread.Start();

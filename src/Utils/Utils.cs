@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Clitch.Utils
@@ -26,6 +27,17 @@ namespace Clitch.Utils
         {
             if (control.InvokeRequired)
                 control.Invoke(action);
+            else
+                action();
+        }
+
+        /// <summary>
+        /// Posts the action to the context, such as a message loop's, or runs it at once without one.
+        /// </summary>
+        public static void PostOrRun(SynchronizationContext context, Action action)
+        {
+            if (context != null)
+                context.Post(state => action(), null);
             else
                 action();
         }
