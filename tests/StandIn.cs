@@ -105,7 +105,11 @@ namespace Clitch.Tests
         }
     }
 
-    [CollectionDefinition("Twitch stand-in")]
+    /// <summary>
+    /// Runs alone, after the tests of other collections: its tests start the main window, whose
+    /// loads count among all tasks and which stays subscribed to the tasks' events.
+    /// </summary>
+    [CollectionDefinition("Twitch stand-in", DisableParallelization = true)]
     public class StandInCollection : ICollectionFixture<StandIn>
     {
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Clitch.Settings;
 using Clitch.Updater;
 using Xunit;
@@ -32,7 +33,7 @@ namespace Clitch.Tests
         [Fact]
         public void SameVersion_IsUpToDate()
         {
-            Server.EditData(data => data["update"]["version"] = "0.0.1");
+            Server.EditData(data => data["update"]["version"] = AssemblyName.GetAssemblyName(System.Windows.Forms.Application.ExecutablePath).Version.ToString());
             try
             {
                 Assert.Equal(UpdaterExitCode.VersionUpToDate, CheckForUpdate());

@@ -8,8 +8,8 @@ namespace Clitch.Twitch
 {
     public class Emote : IComparable
     {
-        private Image image;
-        private bool imageRead;
+        private Image CachedImage;
+        private bool ImageRead;
 
         public int Id { get; private set; }
         public string Code { get; private set; }
@@ -32,19 +32,19 @@ namespace Clitch.Twitch
         {
             get
             {
-                if (!imageRead)
+                if (!ImageRead)
                 {
                     try
                     {
-                        image = TwitchApi.GetImage(ImageUrl);
+                        CachedImage = TwitchApi.GetImage(ImageUrl);
                     }
                     catch (WebException)
                     {
-                        image = null;
+                        CachedImage = null;
                     }
-                    imageRead = true;
+                    ImageRead = true;
                 }
-                return image;
+                return CachedImage;
             }
         }
 

@@ -150,16 +150,4 @@ namespace Clitch.Twitch
                 return new List<Channel>(Channels);
         }
     }
-
-    public class ChannelStatusChangedEventArgs : EventArgs
-    {
-        public Channel ChannelInfo { get; private set; }
-        public Stream StreamInfo { get; private set; }
-
-        public ChannelStatusChangedEventArgs(Channel channelInfo, Stream streamInfo)
-        {
-            ChannelInfo = channelInfo;
-            StreamInfo = streamInfo;
-        }
-    }
 }

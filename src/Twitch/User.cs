@@ -18,12 +18,6 @@ namespace Clitch.Twitch
         [JsonProperty("_id")]
         public string Id { get; private set; }
 
-        [JsonProperty("name")]
-        public string Name { get; private set; }
-
-        [JsonProperty("display_name")]
-        public string DisplayName { get; private set; }
-
         [JsonProperty("bio")]
         public string Bio { get; private set; }
 

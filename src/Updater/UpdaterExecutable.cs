@@ -11,7 +11,7 @@ namespace Clitch.Updater
     /// </summary>
     public class UpdaterExecutable
     {
-        public string FileName { get; private set; }
+        private readonly string FileName;
 
         public event EventHandler<UpdaterExitedEventArgs> Exited;
         /// <summary>
@@ -63,19 +63,5 @@ namespace Clitch.Updater
         {
             return (UpdaterExitCode)(sbyte)process.ExitCode;
         }
-    }
-
-    public class UpdaterExitedEventArgs : EventArgs
-    {
-        public UpdaterExitCode ExitCode { get; private set; }
-
-        public UpdaterExitedEventArgs(UpdaterExitCode exitCode)
-        {
-            ExitCode = exitCode;
-        }
-    }
-
-    public class UpdateStartingEventArgs : EventArgs
-    {
     }
 }

@@ -73,14 +73,4 @@ namespace Clitch.Utils
             Finished?.Invoke(this, new BackgroundTaskFinishedEventArgs<T>(result));
         }
     }
-
-    public class BackgroundTaskFinishedEventArgs<T> : EventArgs
-    {
-        public T Result { get; private set; }
-
-        public BackgroundTaskFinishedEventArgs(T result)
-        {
-            Result = result;
-        }
-    }
 }

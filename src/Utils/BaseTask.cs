@@ -9,7 +9,7 @@ namespace Clitch.Utils
     /// </summary>
     public abstract class BaseTask
     {
-        private static int activeTaskCount;
+        private static int ActiveTaskCounter;
 
         public static event EventHandler TaskStarted;
         public static event EventHandler TaskCanceled;
@@ -20,24 +20,24 @@ namespace Clitch.Utils
         /// </summary>
         public static int ActiveTaskCount
         {
-            get { return Volatile.Read(ref activeTaskCount); }
+            get { return Volatile.Read(ref ActiveTaskCounter); }
         }
 
         protected void OnTaskStarted()
         {
-            Interlocked.Increment(ref activeTaskCount);
+            Interlocked.Increment(ref ActiveTaskCounter);
             TaskStarted?.Invoke(this, EventArgs.Empty);
         }
 
         protected void OnTaskCanceled()
         {
-            Interlocked.Decrement(ref activeTaskCount);
+            Interlocked.Decrement(ref ActiveTaskCounter);
             TaskCanceled?.Invoke(this, EventArgs.Empty);
         }
 
         protected void OnTaskFinished()
         {
-            Interlocked.Decrement(ref activeTaskCount);
+            Interlocked.Decrement(ref ActiveTaskCounter);
             TaskFinished?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -4,7 +4,7 @@ HTTP (--http-port): the v5 REST API below /kraken/, the chat badges below /badge
 blank PNG pictures below /images/ and /static/ (emotes, cheer gems), the qualities of a live
 stream for the Streamlink stand-in at /qualities/<channel>, and the update server at /update/.
 IRC (--irc-port): Twitch's chat; capability requests, guest (justinfan...) and token log-ins,
-JOIN, PRIVMSG relayed with its tags to the channel's other clients, and PING.
+JOIN, PRIVMSG relayed with the tags that Twitch adds to the channel's other clients, and PING.
 Everything is answered from the JSON data file (--data), read again whenever it changes.
 """
 import argparse
@@ -198,10 +198,10 @@ class ChatHandler(socketserver.StreamRequestHandler):
         self.nick, self.user, self.channels, token = None, None, set(), None
         for raw in self.rfile:
             line = raw.decode("utf-8", "replace").rstrip("\r\n")
-            m = re.fullmatch(r"(?:@(\S+) )?(?::\S+ )?([A-Z]+)(?: (.*))?", line)
+            m = re.fullmatch(r"(?:@\S+ )?(?::\S+ )?([A-Z]+)(?: (.*))?", line)
             if not m:
                 continue
-            tags, command, params = m[1], m[2], m[3] or ""
+            command, params = m[1], m[2] or ""
             if command == "CAP":
                 self.send(":%s CAP * ACK :%s" % (self.HOST, params.split(":", 1)[-1]))
             elif command == "PASS":
@@ -235,7 +235,7 @@ class ChatHandler(socketserver.StreamRequestHandler):
                 self.channels.discard(params.strip().lstrip("#").lower())
             elif command == "PRIVMSG" and self.user:
                 target, _, text = params.partition(" :")
-                self.relay(target.lstrip("#").lower(), text, tags)
+                self.relay(target.lstrip("#").lower(), text)
         with self.server.lock:
             self.server.clients.discard(self)
 
@@ -243,7 +243,7 @@ class ChatHandler(socketserver.StreamRequestHandler):
         owner = self.server.data.user("name", channel)
         return "broadcaster/1" if owner is self.user else self.user.get("chat_badges", "")
 
-    def relay(self, channel, text, client_tags):
+    def relay(self, channel, text):
         emotes = {}
         for e in (e for s in self.server.data.get()["emoticon_sets"].values() for e in s):
             for word in re.finditer(r"\S+", text):
@@ -254,10 +254,6 @@ class ChatHandler(socketserver.StreamRequestHandler):
                 "emotes": "/".join("%s:%s" % (i, ",".join(r)) for i, r in emotes.items()), "id": str(uuid.uuid4()), "mod": "0",
                 "room-id": owner["_id"] if owner else "", "subscriber": "0", "tmi-sent-ts": str(int(time.time() * 1000)), "turbo": "0",
                 "user-id": self.user["_id"], "user-type": ""}
-        for tag in (client_tags or "").split(";"):
-            if tag:
-                key, _, value = tag.partition("=")
-                tags[key] = value
         line = "@%s :{0}!{0}@{0}.%s PRIVMSG #%s :%s".format(self.nick) % (";".join("%s=%s" % t for t in tags.items()), self.HOST, channel, text)
         with self.server.lock:
             others = [c for c in self.server.clients if c is not self and channel in c.channels]

@@ -1,0 +1,8 @@
+using System;
+
+namespace Clitch.Updater
+{
+    public class UpdateStartingEventArgs : EventArgs
+    {
+    }
+}
