@@ -2,9 +2,13 @@
 // player calls, handing on to LibVLCSharp and the system's libVLC. As libVLC's Direct3D output
 // does on Windows, the video goes into a child window titled "VLC (Direct3D output)". Where no
 // sound device exists, the audio goes to ALSA's null device, whose volume libVLC still reports.
+// Playing is raised from a thread of the control's own that watches the player's state: a handler
+// of libVLC's event would run managed code on libVLC's thread, which Mono then attaches and waits
+// for when the program ends.
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using LibVLCSharp.Shared;
 using Vlc.DotNet.Core;
@@ -24,6 +28,7 @@ namespace Vlc.DotNet.Forms
 
         private LibVLC Library;
         private MediaPlayer MediaPlayer;
+        private readonly object PlayerLock = new object();
         private readonly Control VideoWindow = new Control(VIDEO_WINDOW_TITLE) { Dock = DockStyle.Fill };
 
         public event EventHandler<VlcMediaPlayerPlayingEventArgs> Playing;
@@ -55,9 +60,31 @@ namespace Vlc.DotNet.Forms
                 LibVLCSharp.Shared.Core.Initialize(VlcLibDirectory.FullName);
             Library = windows ? new LibVLC() : new LibVLC("--aout=alsa", "--alsa-audio-device=null");
             MediaPlayer = new MediaPlayer(Library) { EnableMouseInput = false, EnableKeyInput = false };
-            MediaPlayer.Playing += (sender, e) => Playing?.Invoke(this, new VlcMediaPlayerPlayingEventArgs());
             Audio = new AudioControl(MediaPlayer);
             Video = new VideoControl(MediaPlayer);
+            new Thread(WatchState) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Raises Playing each time the player starts playing, until the control is disposed.
+        /// </summary>
+        private void WatchState()
+        {
+            bool wasPlaying = false;
+            for (;;)
+            {
+                bool playing;
+                lock (PlayerLock)
+                {
+                    if (MediaPlayer == null)
+                        return;
+                    playing = MediaPlayer.State == VLCState.Playing;
+                }
+                if (playing && !wasPlaying)
+                    Playing?.Invoke(this, new VlcMediaPlayerPlayingEventArgs());
+                wasPlaying = playing;
+                Thread.Sleep(50);
+            }
         }
 
         public void Play(Uri uri)
@@ -82,11 +109,14 @@ namespace Vlc.DotNet.Forms
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && MediaPlayer != null)
+            lock (PlayerLock)
             {
-                MediaPlayer.Dispose();
-                Library.Dispose();
-                MediaPlayer = null;
+                if (disposing && MediaPlayer != null)
+                {
+                    MediaPlayer.Dispose();
+                    Library.Dispose();
+                    MediaPlayer = null;
+                }
             }
             base.Dispose(disposing);
         }

@@ -4,12 +4,15 @@
  * threads that own windows, so a window's "thread id" is the window itself, and a WH_MOUSE hook
  * on that thread sees the left and right button presses that land inside that window (read as
  * raw XInput 2.2 events, which leave the window's own event handling alone and come even while
- * another client, such as a window manager, grabs the pointer).
+ * another client, such as a window manager, grabs the pointer). The hook procedure is called on a
+ * thread that ends with the call: Mono attaches each foreign thread that calls into it, and waits
+ * for the attached ones when it ends.
  */
 #include <X11/Xlib.h>
 #include <X11/Xatom.h>
 #include <X11/Xutil.h>
 #include <X11/extensions/XInput2.h>
+#include <errno.h>
 #include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
@@ -181,6 +184,19 @@ static int IsWithin(Display *display, Window window, Window ancestor)
     return window == ancestor;
 }
 
+typedef struct {
+    HOOKPROC proc;
+    intptr_t wParam;
+    MOUSEHOOKSTRUCT info;
+} HookCall;
+
+static void *CallHook(void *argument)
+{
+    HookCall *call = argument;
+    call->proc(HC_ACTION, call->wParam, (intptr_t)&call->info);
+    return NULL;
+}
+
 static void *HookLoop(void *argument)
 {
     Hook *hook = argument;
@@ -198,7 +214,9 @@ static void *HookLoop(void *argument)
     struct pollfd fds[2] = { { ConnectionNumber(display), POLLIN, 0 }, { hook->stop[0], POLLIN, 0 } };
     for (;;) {
         if (!XPending(display)) {
-            if (poll(fds, 2, -1) < 0 || fds[1].revents)
+            /* A signal that interrupts the wait (Mono uses several) is no end of it. */
+            int ready = poll(fds, 2, -1);
+            if (ready < 0 ? errno != EINTR : fds[1].revents != 0)
                 break;
             continue;
         }
@@ -220,8 +238,10 @@ static void *HookLoop(void *argument)
         if (!IsWithin(display, under, hook->window))
             continue;
 
-        MOUSEHOOKSTRUCT info = { { x, y }, (void *)under, HTCLIENT, 0 };
-        hook->proc(HC_ACTION, button == 1 ? WM_LBUTTONDOWN : WM_RBUTTONDOWN, (intptr_t)&info);
+        HookCall call = { hook->proc, button == 1 ? WM_LBUTTONDOWN : WM_RBUTTONDOWN, { { x, y }, (void *)under, HTCLIENT, 0 } };
+        pthread_t caller;
+        if (!pthread_create(&caller, NULL, CallHook, &call))
+            pthread_join(caller, NULL);
     }
     XCloseDisplay(display);
     return NULL;
@@ -261,7 +281,7 @@ intptr_t CallNextHookEx(void *hhk, int nCode, intptr_t wParam, intptr_t lParam)
     return 0;
 }
 
-/* The one message sent, WM_CHANGEUISTATE, hides focus cues, which X windows do not draw. */
+/* The one message sent is WM_CHANGEUISTATE, which asks to hide focus cues: the stand-in ignores it. */
 intptr_t SendMessage(void *hWnd, uint32_t Msg, intptr_t wParam, intptr_t lParam)
 {
     return 0;
