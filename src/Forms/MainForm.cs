@@ -42,7 +42,7 @@ namespace Clitch.Forms
         private PictureBox SearchIcon;
         private PictureBox LivestreamerLogIcon;
         private PictureBox FollowedStreamsIcon;
-        private NotifyIcon TrayIcon;
+        internal NotifyIcon TrayIcon;
         private TableLayoutPanel MainLayout;
         private StreamTabControl StreamTabs;
 

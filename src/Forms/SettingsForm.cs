@@ -200,7 +200,11 @@ namespace Clitch.Forms
 
         private void ApplicationUpdater_UpdateStarting(object sender, UpdateStartingEventArgs e)
         {
-            // Ends the process at once, without running the normal form-closing path.
+            // Hides and disposes the main window's tray icon, as its Exit menu item does, so it does not
+            // linger in the tray; then ends the process at once, without running the normal form-closing path.
+            NotifyIcon trayIcon = MainForm.GetInstance().TrayIcon;
+            trayIcon.Visible = false;
+            trayIcon.Dispose();
             Environment.Exit(0);
         }
     }
