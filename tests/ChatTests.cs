@@ -1,6 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Authentication;
 using System.Threading;
+using System.Threading.Tasks;
 using Clitch.Twitch;
 using Clitch.Twitch.Chat;
 using Xunit;
@@ -30,6 +36,17 @@ namespace Clitch.Tests
         public void OnlyWholeCheerWordsCount()
         {
             Assert.Equal("cheerful xcheer5 cheer5x", Processor.ProcessMessage("cheerful xcheer5 cheer5x", new Dictionary<string, string> { ["bits"] = "5" }));
+        }
+    }
+
+    public class TwitchEmoteProcessorTests
+    {
+        [Fact]
+        public void EmoteRanges_CountAnEmojiAsOneCharacter()
+        {
+            string html = new TwitchEmoteProcessor().ProcessMessage("\U0001F600 Kappa!", new Dictionary<string, string> { ["emotes"] = "25:2-6" });
+
+            Assert.EndsWith("emoticons/v1/25/1.0\" alt=\"Kappa\" />!", html);
         }
     }
 
@@ -102,6 +119,92 @@ namespace Clitch.Tests
             Assert.Equal("25:0-4", message.Tags["emotes"]);
             reader.Disconnect();
             writer.Disconnect();
+        }
+    }
+
+    /// <summary>
+    /// Cases the chat stand-in doesn't offer: a server that asks to reconnect or closes the
+    /// connection, played by a listener here.
+    /// </summary>
+    public class ChatClientConnectionTests : IDisposable
+    {
+        private readonly TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
+        private readonly ChatClient Client;
+
+        public ChatClientConnectionTests()
+        {
+            Listener.Start();
+            Client = new ChatClient("127.0.0.1", ((IPEndPoint)Listener.LocalEndpoint).Port) { ReadMessageTypes = ChatMessageType.PrivMsg };
+        }
+
+        private TcpClient AcceptLogin()
+        {
+            TcpClient connection = Listener.AcceptTcpClient();
+            var reader = new StreamReader(connection.GetStream());
+            reader.ReadLine();
+            Send(connection, ":tmi.twitch.tv CAP * ACK :twitch.tv/commands");
+            reader.ReadLine();
+            Send(connection, ":tmi.twitch.tv CAP * ACK :twitch.tv/tags");
+            reader.ReadLine();
+            Send(connection, ":tmi.twitch.tv 001 justinfan1 :Welcome");
+            return connection;
+        }
+
+        private static void Send(TcpClient connection, string line)
+        {
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(line + "\r\n");
+            connection.GetStream().Write(bytes, 0, bytes.Length);
+        }
+
+        [Fact]
+        public void ReconnectRequest_JoinsAgainOnANewConnection()
+        {
+            var received = new ManualResetEventSlim();
+            string message = null;
+            Client.MessageReceived += (sender, e) => { message = e.Message; received.Set(); };
+            Task.Run(() =>
+            {
+                Send(AcceptLogin(), ":tmi.twitch.tv RECONNECT");
+                Send(AcceptLogin(), ":viewer!viewer@viewer.tmi.twitch.tv PRIVMSG #kingpawn :still here");
+            });
+
+            Client.Connect(ChatCredentials.Validate(null, null), "kingpawn");
+
+            Assert.True(received.Wait(5000));
+            Assert.Equal("still here", message);
+        }
+
+        [Fact]
+        public void ServerClosingDuringLogin_FailsTheConnect()
+        {
+            Task.Run(() =>
+            {
+                TcpClient connection = Listener.AcceptTcpClient();
+                connection.Client.Shutdown(SocketShutdown.Send);
+                new StreamReader(connection.GetStream()).ReadToEnd();
+            });
+
+            Task connect = Task.Run(() => Client.Connect(ChatCredentials.Validate(null, null), "kingpawn"));
+
+            var error = Assert.Throws<AggregateException>(() => connect.Wait(5000));
+            Assert.IsType<IOException>(error.InnerException);
+        }
+
+        [Fact]
+        public void ServerClosingAfterTheJoin_EndsTheReadLoop()
+        {
+            Task.Run(() => AcceptLogin().Client.Shutdown(SocketShutdown.Send));
+            Client.Connect(ChatCredentials.Validate(null, null), "kingpawn");
+
+            var readThread = (Thread)typeof(ChatClient).GetField("ReadThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client);
+
+            Assert.True(readThread.Join(5000));
+        }
+
+        public void Dispose()
+        {
+            Client.Disconnect();
+            Listener.Stop();
         }
     }
 }

@@ -50,6 +50,8 @@ namespace Clitch.Tests
             settings["TwitchStaticContentUrl"] = BaseUrl + "static/";
             settings["UpdateUrl"] = BaseUrl + "update/";
             Environment.SetEnvironmentVariable("TWITCH_STANDIN_URL", BaseUrl);
+            // The program looks for Streamlink beside the test host, which is elsewhere.
+            typeof(Streamlink.Streamlink).GetField("EXECUTABLE_PATH").SetValue(null, Path.Combine(TestFolder, "Streamlink", "Python", "python.exe"));
         }
 
         public static int FreePort()

@@ -4,9 +4,12 @@ using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Windows.Forms;
+using Clitch.Controls;
 using Clitch.Forms;
+using Clitch.Settings;
 using Clitch.Streamlink;
 using Clitch.Twitch;
+using Vlc.DotNet.Forms;
 using Xunit;
 
 namespace Clitch.Tests
@@ -16,8 +19,26 @@ namespace Clitch.Tests
     {
         private readonly StreamlinkExecutable Executable = new StreamlinkExecutable(Path.Combine(StandIn.TestFolder, "Streamlink", "Python", "python.exe"));
 
+        private readonly StandIn Server;
+
         public StreamlinkTests(StandIn server)
         {
+            Server = server;
+        }
+
+        /// <summary>
+        /// Shows the channel's detail panel in a window, with the stream section that is shown
+        /// while it is live.
+        /// </summary>
+        private static StreamDetailPanel ShowDetails(string channelName, out Control streamSection)
+        {
+            var panel = new StreamDetailPanel(GetStream(channelName));
+            var form = new Form();
+            form.Controls.Add(panel);
+            form.Show();
+            streamSection = panel.Controls["StreamGroupBox"];
+            Assert.True(streamSection.Visible);
+            return panel;
         }
 
         private static Twitch.Stream GetStream(string channelName)
@@ -98,6 +119,91 @@ namespace Clitch.Tests
             Assert.Equal("SpeedyFox", page.Text);
             Assert.Contains("Found matching plugin twitch for URL twitch.tv/speedyfox", output);
             Assert.DoesNotContain(page, tabs.TabPages.Cast<TabPage>());
+        }
+
+        [Fact]
+        public void DetailPanel_ThatFindsTheChannelOffline_HidesTheStreamOnItsOwnThread()
+        {
+            StreamDetailPanel panel = ShowDetails("kingpawn", out Control streamSection);
+            Thread hiddenOn = null;
+            streamSection.VisibleChanged += (sender, e) => hiddenOn = Thread.CurrentThread;
+            try
+            {
+                Server.EditData(data => StandIn.User(data, "kingpawn")["stream"] = null);
+                panel.StartUpdating(1);
+
+                Assert.True(StandIn.WaitFor(() => hiddenOn != null));
+                Assert.Same(Thread.CurrentThread, hiddenOn);
+                Assert.False(streamSection.Visible);
+            }
+            finally
+            {
+                panel.StopUpdating();
+                panel.FindForm().Dispose();
+                Server.RestoreData();
+            }
+        }
+
+        [Fact]
+        public void DetailPanel_HostThatEndsBeforeStreaming_ShowsTheError_AndTheStreamCanBeOpenedAgain()
+        {
+            StreamDetailPanel panel = ShowDetails("nightowl", out Control streamSection);
+            var openStream = (Button)streamSection.Controls["StreamStartButton"];
+            bool errorShown = false;
+            var errorCloser = new System.Windows.Forms.Timer { Interval = 100 };
+            errorCloser.Tick += (sender, e) =>
+            {
+                Form error = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == "Stream Error");
+                errorShown |= error != null;
+                error?.Close();
+            };
+            errorCloser.Start();
+            try
+            {
+                Server.EditData(data => StandIn.User(data, "nightowl")["stream"] = null);
+                openStream.PerformClick();
+
+                Assert.False(openStream.Enabled);
+                Assert.True(StandIn.WaitFor(() => errorShown && !streamSection.Visible));
+                Assert.True(openStream.Enabled);
+            }
+            finally
+            {
+                errorCloser.Dispose();
+                panel.FindForm().Dispose();
+                Server.RestoreData();
+            }
+        }
+
+        [Fact]
+        public void Player_StartsMutedWhenTheSavedVolumeIs()
+        {
+            int savedVolume = ValidatedSettings.PlayerVolume.Value;
+            bool savedChat = ValidatedSettings.ChatVisible.Value;
+            ValidatedSettings.PlayerVolume.Value = -40;
+            ValidatedSettings.ChatVisible.Value = false;
+            StreamlinkHttpHost host = Executable.CreateHttpHost(GetStream("kingpawn"), "low");
+            var started = new ManualResetEventSlim();
+            host.StreamingStarted += (sender, e) => started.Set();
+            host.Start();
+            Assert.True(started.Wait(10000));
+            var player = new PlayerForm(host);
+            player.Show();
+            try
+            {
+                var volume = (TrackBar)player.Controls.Find("VolumeSlider", true).Single();
+                VlcControl video = ((SplitContainer)player.Controls.Find("FormSplitter", true).Single()).Panel1.Controls.OfType<VlcControl>().Single();
+
+                Assert.True(StandIn.WaitFor(() => volume.Value == 40));
+                Assert.True(video.Audio.IsMute);
+                Assert.Equal(-40, ValidatedSettings.PlayerVolume.Value);
+            }
+            finally
+            {
+                player.Dispose();
+                ValidatedSettings.PlayerVolume.Value = savedVolume;
+                ValidatedSettings.ChatVisible.Value = savedChat;
+            }
         }
     }
 }

@@ -48,6 +48,13 @@ namespace Clitch.Tests
                 Assert.Equal(new[] { "ALL THE GAMES", "Farm Builder", "Chess Tactics", "Retro Platformers", "Space Trader" }, FindControls<GamePanel>(main).Select(game => game.Title));
                 Assert.Single(FindControls<StreamTabControl>(main));
                 Assert.NotNull(main.Icon);
+
+                main.Show();
+                main.Close();
+                Assert.False(main.Visible);
+                var exit = new System.ComponentModel.CancelEventArgs();
+                Application.Exit(exit);
+                Assert.False(exit.Cancel);
             }
             finally
             {
@@ -81,6 +88,46 @@ namespace Clitch.Tests
             Assert.Equal("2 channels", tile.Detail1);
             Assert.Equal(tile.StreamProvider, again);
             Assert.Equal(tile.StreamProvider.GetHashCode(), again.GetHashCode());
+        }
+
+        [Fact]
+        public void ListReloads_DisposeTheTilesTheyReplace()
+        {
+            var form = new Form();
+            var games = new GameProviderPanel(new UnfilteredGameProvider());
+            var streams = new StreamProviderPanel(new SearchStreamProvider("platform"));
+            form.Controls.Add(games);
+            form.Controls.Add(streams);
+            form.Show();
+            try
+            {
+                games.LoadGames();
+                streams.LoadStreams();
+
+                var lists = new (UserControl Panel, string List, Action Refresh)[]
+                {
+                    (games, "GameContainer", () => games.Provider.UpdateItems()),
+                    (streams, "StreamContainer", () => streams.Provider.UpdateItems()),
+                };
+                foreach (var (panel, listName, refresh) in lists)
+                {
+                    Control list = panel.Controls.Find(listName, true).Single();
+                    Assert.True(StandIn.WaitFor(() => list.Controls.Count > 0));
+                    Control tile = list.Controls[0];
+                    refresh();
+                    Assert.True(StandIn.WaitFor(() => tile.IsDisposed && list.Controls.Count > 0));
+
+                    tile = list.Controls[0];
+                    ((Button)panel.Controls.Find("ReloadButton", true).Single()).PerformClick();
+                    Assert.True(StandIn.WaitFor(() => tile.IsDisposed && list.Controls.Count > 0));
+                }
+            }
+            finally
+            {
+                games.Provider.StopUpdating();
+                streams.Provider.StopUpdating();
+                form.Dispose();
+            }
         }
 
         [Fact]

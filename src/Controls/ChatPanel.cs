@@ -448,7 +448,7 @@ namespace Clitch.Controls
             HtmlElement chatLineElement = this.AddMessageElement(chatLineHtml);
 
             // The mention check runs on the processed text.
-            if (!string.IsNullOrEmpty(this.UserName) && message.ToLower().Contains("@" + this.UserName))
+            if (!string.IsNullOrEmpty(this.UserName) && message.ToLower().Contains("@" + this.UserName.ToLower()))
             {
                 chatLineElement.SetAttribute("className", chatLineElement.GetAttribute("className") + " highlight");
             }

@@ -1,4 +1,5 @@
 using Clitch.Twitch;
+using Clitch.Utils;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -20,6 +21,7 @@ public class EmotePanel : UserControl
     private System.ComponentModel.IContainer components;
 
     private FlowLayoutPanel EmoteContainer;
+    private readonly ToolTip EmoteToolTip = new ToolTip();
 
     public EmotePanel()
     {
@@ -28,10 +30,11 @@ public class EmotePanel : UserControl
 
     public void ShowEmotes(IEnumerable<Emote> emotes)
     {
-        // Clearing removes a label left by ShowText; the emote container is kept and re-added
+        // Clearing disposes a label left by ShowText; the emote container is kept and re-added
         // below.
-        Controls.Clear();
-        EmoteContainer.Controls.Clear();
+        Controls.Remove(EmoteContainer);
+        Controls.ClearAndDispose();
+        EmoteContainer.Controls.ClearAndDispose();
         Controls.Add(EmoteContainer);
 
         foreach (var emote in emotes)
@@ -64,7 +67,8 @@ public class EmotePanel : UserControl
     /// </summary>
     public void ShowText(string text)
     {
-        Controls.Clear();
+        Controls.Remove(EmoteContainer);
+        Controls.ClearAndDispose();
         var label = new Label();
         label.Text = text;
         label.Dock = DockStyle.Fill;
@@ -74,7 +78,7 @@ public class EmotePanel : UserControl
     void EmoteBox_MouseHover(object sender, EventArgs e)
     {
         var emoteBox = sender as PictureBox;
-        new ToolTip().SetToolTip(emoteBox, (emoteBox.Tag as Emote).Code);
+        EmoteToolTip.SetToolTip(emoteBox, (emoteBox.Tag as Emote).Code);
     }
 
     void EmoteBox_Click(object sender, EventArgs e)
@@ -96,6 +100,10 @@ public class EmotePanel : UserControl
         if (disposing && (components != null))
         {
             components.Dispose();
+        }
+        if (disposing)
+        {
+            EmoteToolTip.Dispose();
         }
 
         base.Dispose(disposing);

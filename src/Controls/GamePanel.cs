@@ -116,7 +116,7 @@ namespace Clitch.Controls
 
         private void GamePanel_Paint(object sender, PaintEventArgs e)
         {
-            Pen pen = new Pen(TwitchColors.MediumText, 1F);
+            using Pen pen = new Pen(TwitchColors.MediumText, 1F);
             // Width - 1 and Height - 1 are the last pixel row and column, so the top and bottom
             // borders lie inside the control.
             e.Graphics.DrawLine(pen, 0, 0, this.Width - 1, 0);

@@ -82,7 +82,7 @@ public class GameProviderPanel : UserControl
             GamePanelLoader.Finished += (s, e) =>
             {
                 // The old list stays visible until the new result arrives.
-                GameContainer.Controls.Clear();
+                GameContainer.Controls.ClearAndDispose();
                 GameAndPanelLoader_Finished(s, e);
             };
         }
@@ -168,7 +168,7 @@ public class GameProviderPanel : UserControl
         Action updateControls = new Action(() =>
         {
             int scrollValue = GameContainer.VerticalScroll.Value;
-            GameContainer.Controls.Clear();
+            GameContainer.Controls.ClearAndDispose();
             ShowGamePanels(e.Result);
 
             // The old scroll position is restored, clamped to the new maximum if the list got
@@ -221,9 +221,9 @@ public class GameProviderPanel : UserControl
 
     void Panel_MouseEnter(object sender, EventArgs e)
     {
-        // Hovering gives the list focus so it gets mouse wheel input, but only while the form
-        // already has focus.
-        if (ParentForm.Focused)
+        // Hovering gives the list focus so it gets mouse wheel input, but only while the form or
+        // one of its controls already has focus.
+        if (ParentForm.ContainsFocus)
         {
             GameContainer.Focus();
         }

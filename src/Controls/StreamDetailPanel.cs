@@ -74,6 +74,7 @@ namespace Clitch.Controls
             catch (WebException)
             { }
 
+            this.ChannelLogoBox.Image?.Dispose();
             this.ChannelLogoBox.Image = new Bitmap(stream.ChannelInfo.Logo, this.ChannelLogoBox.Size);
             this.ChannelNameLabel.Text = stream.ChannelInfo.DisplayName;
             this.ChannelBioLabel.Text = chanInfo != null && !String.IsNullOrEmpty(chanInfo.Bio) ? chanInfo.Bio : "No Bio";
@@ -151,13 +152,13 @@ namespace Clitch.Controls
         {
             if (e.Items.Count == 1)
             {
-                // The update may arrive off the UI thread, so the refresh is marshalled before
-                // touching controls.
+                // The update may arrive off the UI thread, so the refresh, like hiding the stream
+                // section below, is marshalled before touching controls.
                 this.InvokeIfRequired(() => this.SetStream(e.Items[0]));
                 return;
             }
 
-            this.StreamGroupBox.Visible = false;
+            this.InvokeIfRequired(() => this.StreamGroupBox.Visible = false);
         }
 
         private void ChannelLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -181,8 +182,8 @@ namespace Clitch.Controls
                 }
             }
 
-            // The button stays disabled until StreamingStarted, so a second host cannot be started
-            // for the same click.
+            // The button stays disabled until StreamingStarted or an exit before it, so a second
+            // host cannot be started for the same click.
             this.StreamStartButton.Enabled = false;
 
             // Lowercasing the selected text turns the capitalized display text back into the
@@ -233,6 +234,7 @@ namespace Clitch.Controls
                 // StreamingStarted unsubscribes this handler.
                 MessageBox.Show("The stream can not be opened because the it is either not online anymore or there is a connection problem.", "Stream Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.StreamGroupBox.Visible = false;
+                this.StreamStartButton.Enabled = true;
                 StreamlinkLogForm.GetInstance().RemoveHttpHost(sender as StreamlinkHttpHost);
             })));
         }

@@ -69,7 +69,7 @@ namespace Clitch.Controls
                 {
                     // A reload clears the old tiles only when the new batch arrives, so they stay
                     // visible while loading.
-                    StreamContainer.Controls.Clear();
+                    StreamContainer.Controls.ClearAndDispose();
                     StreamAndPanelLoader_Finished(sender, e);
                 };
             }
@@ -155,7 +155,7 @@ namespace Clitch.Controls
                 // The scroll position survives the rebuild and is clamped to the new maximum if
                 // the list got shorter.
                 var oldScroll = StreamContainer.VerticalScroll.Value;
-                StreamContainer.Controls.Clear();
+                StreamContainer.Controls.ClearAndDispose();
                 ShowStreamPanels(e.Result);
 
                 if (oldScroll > StreamContainer.VerticalScroll.Maximum)
@@ -205,9 +205,9 @@ namespace Clitch.Controls
 
         private void Panel_MouseEnter(object sender, EventArgs e)
         {
-            // The container is focused only while the parent form has focus, which lets it take
-            // mouse-wheel scrolling.
-            if (ParentForm.Focused)
+            // The container is focused only while the parent form or one of its controls has
+            // focus, which lets it take mouse-wheel scrolling.
+            if (ParentForm.ContainsFocus)
             {
                 StreamContainer.Focus();
             }

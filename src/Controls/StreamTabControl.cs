@@ -160,10 +160,10 @@ namespace Clitch.Controls
                 background = new Rectangle(0, TabContainer.Top + TabContainer.ItemSize.Height + 4, Width, Height - TabContainer.Top - TabContainer.ItemSize.Height - 4);
             }
 
-            Brush pageBrush = TabContainer.DisplayStyleProvider.GetPageBackgroundBrush(TabContainer.SelectedIndex);
+            using Brush pageBrush = TabContainer.DisplayStyleProvider.GetPageBackgroundBrush(TabContainer.SelectedIndex);
             e.Graphics.FillRectangle(pageBrush, background);
 
-            Pen borderPen = new Pen(TabContainer.DisplayStyleProvider.BorderColor, 1f);
+            using Pen borderPen = new Pen(TabContainer.DisplayStyleProvider.BorderColor, 1f);
             e.Graphics.DrawLine(borderPen, background.Left, background.Top, background.Right, background.Top);
         }
 

@@ -89,7 +89,7 @@ namespace Clitch.Forms
             m.MenuItems.Add("Exit", (object sender, EventArgs e) =>
             {
                 // Hides and disposes the tray icon before the process ends so it does not linger
-                // in the tray. Environment.Exit is used because closing the form is always
+                // in the tray. Environment.Exit is used because closing the form by the user is
                 // cancelled in MainForm_FormClosing.
                 TrayIcon.Visible = false;
                 TrayIcon.Dispose();
@@ -136,6 +136,7 @@ namespace Clitch.Forms
                 // replaced.
                 GameProviderPanel.Provider.StopUpdating();
                 MainLayout.Controls.Remove(GameProviderPanel);
+                GameProviderPanel.Dispose();
             }
 
             GameProviderPanel = new GameProviderPanel(provider);
@@ -227,10 +228,13 @@ namespace Clitch.Forms
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form to the tray. The tray menu's Exit item is the only way
-            // to quit.
-            e.Cancel = true;
-            Hide();
+            // Closing by the user only hides the form to the tray; the tray menu's Exit item is
+            // the only way for the user to quit. Windows ending the session closes it.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
         }
 
         private void TrayIcon_MouseClick(object sender, MouseEventArgs e)

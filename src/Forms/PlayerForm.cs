@@ -373,7 +373,7 @@ namespace Clitch.Forms
 
         private void Player_Playing(object sender, VlcMediaPlayerPlayingEventArgs e)
         {
-            Thread playerStartedThread = new Thread(new ThreadStart(() =>
+            ThreadStart setUpPlayer = new ThreadStart(() =>
             {
                 int volume = Settings.ValidatedSettings.PlayerVolume.Value;
                 bool hasVideo = false;
@@ -386,19 +386,20 @@ namespace Clitch.Forms
 
                 Action volumeAction = new Action(() =>
                 {
-                    // A muted start is restored here from the negative setting, and the icon is
-                    // switched to match.
+                    // Assigning VolumeSlider.Value raises ValueChanged, which writes the positive
+                    // volume back to the setting. It runs before the mute below, so that it does
+                    // not unmute.
+                    Player.Audio.Volume = VolumeSlider.Value = Math.Abs(volume);
+
+                    // A muted start is restored here from the negative setting, which is saved
+                    // again, and the icon is switched to match.
                     if (volume < 0 && !Player.Audio.IsMute)
                     {
                         // VLC always starts playing unmuted, so we need to toggle it.
                         Player.Audio.ToggleMute();
                         MuteIcon.Image = Properties.Resources.Unmute;
+                        Settings.ValidatedSettings.PlayerVolume.Value = volume;
                     }
-
-                    // Assigning VolumeSlider.Value raises ValueChanged, which writes the positive
-                    // volume back to the setting. A saved muted state is therefore cleared until
-                    // the next mute.
-                    Player.Audio.Volume = VolumeSlider.Value = Math.Abs(volume);
 
                     if (Settings.ValidatedSettings.ChatVisible.Value)
                     {
@@ -465,8 +466,20 @@ namespace Clitch.Forms
                     });
                     Utils.Utils.InvokeIfRequired(this, hookAction);
                 }
-            }));
+            });
 
+            // The window may be closed before the setup is done. Dispose sets Player to null before
+            // the form is torn down, so a failure after that ends the setup without an error.
+            Thread playerStartedThread = new Thread(() =>
+            {
+                try
+                {
+                    setUpPlayer();
+                }
+                catch (Exception) when (Player == null)
+                {
+                }
+            });
             playerStartedThread.Start();
 
             // Unsubscribe after the first Playing event so the volume restore, chat setup and
@@ -620,9 +633,11 @@ namespace Clitch.Forms
             }
             catch (Exception ex)
             {
-                // On failure the panel is cleared and ChatVisible stays false. The chat icon was
-                // already re-enabled, so the user can try again.
+                // On failure the panel is cleared, a connected write client is disconnected and
+                // ChatVisible stays false. The chat icon was already re-enabled, so the user can
+                // try again.
                 MessageBox.Show(string.Format("Could not connect to the chat room for this channel:\n{0}", ex.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ChatWriteClient.Disconnect();
                 FormSplitter.Panel2.Controls.Clear();
                 return;
             }

@@ -64,7 +64,7 @@ namespace Clitch.Streamlink
         public Version GetVersion()
         {
             this.SetArguments("--version");
-            Process process = Process.Start(this.ProcessInfo);
+            using Process process = Process.Start(this.ProcessInfo);
 
             StreamReader reader = process.StandardOutput;
             // Output is read completely before WaitForExit, so the child cannot stall on a full
@@ -82,7 +82,7 @@ namespace Clitch.Streamlink
             // -j asks for JSON output and "-l none" suppresses logging, so stdout holds only the
             // JSON.
             this.SetArguments(string.Format("{0} -l none -j --http-header Client-ID={1}", StreamlinkExecutable.QuoteArgument("twitch.tv/" + streamName), StreamlinkExecutable.CLIENT_ID));
-            Process process   = Process.Start(this.ProcessInfo);
+            using Process process   = Process.Start(this.ProcessInfo);
 
             StreamReader reader = process.StandardOutput;
             string json = reader.ReadToEnd();

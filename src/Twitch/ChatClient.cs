@@ -72,10 +72,15 @@ namespace Clitch.Twitch
             SendRawMessage(string.Format("NICK {0}", credentials.UserName));
 
             // Blank lines are skipped until the first real reply; only the exact login-error
-            // notice aborts, any other line counts as success.
+            // notice or the end of the stream aborts, any other line counts as success.
             string line;
             do {
                 line = Reader.ReadLine();
+                // Null means the server closed the connection before any reply.
+                if (line == null) {
+                    Disconnect();
+                    throw new IOException("The chat server closed the connection during login.");
+                }
                 if (line == AUTHENTICATION_ERROR_MESSAGE) {
                     // Closes the socket before throwing so a failed login leaves no open
                     // connection.
@@ -97,13 +102,14 @@ namespace Clitch.Twitch
 
         public void Disconnect()
         {
-            // Stops the reader first so it cannot read from streams being closed below.
-            if (ReadThread != null) {
+            // Stops the reader first so it cannot read from streams being closed below, unless
+            // the reader itself disconnects on a reconnect request.
+            if (ReadThread != null && ReadThread != Thread.CurrentThread) {
                 ReadThread.Abort();
             }
 
-            // Streams are closed only while the socket still reports a connection.
-            if (Connected) {
+            // Streams are closed even after the server has dropped the connection.
+            if (Client != null) {
                 Writer.Close();
                 Reader.Close();
                 Client.Close();
@@ -133,8 +139,11 @@ namespace Clitch.Twitch
         {
             while (true) {
                 string line = Reader.ReadLine();
-                // Null at end of stream is skipped the same as an empty line, so the loop keeps
-                // reading.
+                // Null at end of stream means the server closed the connection, which ends the
+                // loop; an empty line is skipped.
+                if (line == null) {
+                    return;
+                }
                 if (string.IsNullOrEmpty(line)) {
                     continue;
                 }
@@ -144,9 +153,10 @@ namespace Clitch.Twitch
                     SendRawMessage("PONG :tmi.twitch.tv");
                 } else if (line.StartsWith(string.Format(":{0} RECONNECT", TMI_SERVER))) {
                     // On a reconnect request the same credentials and channel are reused for a
-                    // fresh connection.
+                    // fresh connection, whose own thread reads from then on.
                     Disconnect();
                     Connect(Credentials, Channel);
+                    return;
                 } else if (ReadMessageTypes != 0) {
                     Match match = MessageRegex.Match(line);
                     if (match.Success) {

@@ -32,6 +32,19 @@ namespace Clitch.Utils
         }
 
         /// <summary>
+        /// Removes every control from the collection and disposes it, so that controls replaced by
+        /// new ones don't keep their window handles and resources.
+        /// </summary>
+        public static void ClearAndDispose(this Control.ControlCollection controls)
+        {
+            var removed = new Control[controls.Count];
+            controls.CopyTo(removed, 0);
+            controls.Clear();
+            foreach (Control control in removed)
+                control.Dispose();
+        }
+
+        /// <summary>
         /// Posts the action to the context, such as a message loop's, or runs it at once without one.
         /// </summary>
         public static void PostOrRun(SynchronizationContext context, Action action)

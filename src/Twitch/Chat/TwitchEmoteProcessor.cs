@@ -78,6 +78,11 @@ namespace Clitch.Twitch.Chat
                         continue;
                     }
 
+                    // The tag counts code points, so a surrogate pair before or in the range
+                    // moves the string positions on by one char each.
+                    rangeStart = ToCharIndex(message, rangeStart);
+                    rangeEnd = ToCharIndex(message, rangeEnd + 1) - 1;
+
                     //create a new emote instance and add it to the list
                     Emote emote = new Emote(emoteId, message.Substring(rangeStart, rangeEnd - rangeStart + 1));
                     emotes.Add(new MessageEmote(emote, rangeStart, rangeEnd));
@@ -87,6 +92,16 @@ namespace Clitch.Twitch.Chat
             //sort the emotes list and return it
             emotes.Sort();
             return emotes;
+        }
+
+        private static int ToCharIndex(string message, int codePointIndex)
+        {
+            int charIndex = 0;
+            for(int i = 0; i < codePointIndex; i++)
+            {
+                charIndex += char.IsSurrogatePair(message, charIndex) ? 2 : 1;
+            }
+            return charIndex;
         }
 
         private class MessageEmote : System.IComparable
