@@ -17,7 +17,7 @@ namespace Clitch.Tests
     [Collection("Twitch stand-in")]
     public class StreamlinkTests
     {
-        private readonly StreamlinkExecutable Executable = new StreamlinkExecutable(Path.Combine(StandIn.TestFolder, "Streamlink", "Python", "python.exe"));
+        private readonly StreamlinkExecutable Executable = Streamlink.Streamlink.GetExecutable();
 
         private readonly StandIn Server;
 
