@@ -63,7 +63,7 @@ public class GameProviderPanel : UserControl
         Provider.StopUpdating();
         ButtonPanel.Visible = false;
 
-        if (append == true)
+        if (append)
         {
             GamePanelLoader = new(delegate
             {
@@ -110,7 +110,7 @@ public class GameProviderPanel : UserControl
                 offset--;
             }
 
-            foreach (var game in Provider.GetItems(itemsToRetrieve, (uint)offset))
+            foreach (var game in Provider.GetItems(itemsToRetrieve, offset))
             {
                 panels.Add(GamePanel.GetForGame(game));
             }
@@ -150,7 +150,7 @@ public class GameProviderPanel : UserControl
         if (GameContainer.Controls.Count > 1)
         {
             var itemsToRetrieve = Math.Max((uint)GameContainer.Controls.Count, ValidatedSettings.GameBatchSize.Value);
-            Provider.SetUpUpdates((uint)itemsToRetrieve - 1);
+            Provider.SetUpUpdates(itemsToRetrieve - 1);
             uint interval = ValidatedSettings.ReloadInterval.Value;
             // An interval of 0 leaves periodic reloading off; the setting is multiplied by 60
             // before passing.

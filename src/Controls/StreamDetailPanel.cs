@@ -205,7 +205,7 @@ namespace Clitch.Controls
             // opened" error.
             httpHost.Exited -= this.HttpHost_Exited;
 
-            this.Invoke(new Action(new Action(() =>
+            this.Invoke(new Action(() =>
             {
                 var mainForm = this.FindForm();
 
@@ -223,12 +223,12 @@ namespace Clitch.Controls
 
                 playerForm.Show();
                 this.StreamStartButton.Enabled = true;
-            })));
+            }));
         }
 
         private void HttpHost_Exited(object sender, EventArgs e)
         {
-            this.Invoke(new Action(new Action(() =>
+            this.Invoke(new Action(() =>
             {
                 // This runs only if the host exits before streaming starts, because
                 // StreamingStarted unsubscribes this handler.
@@ -236,7 +236,7 @@ namespace Clitch.Controls
                 this.StreamGroupBox.Visible = false;
                 this.StreamStartButton.Enabled = true;
                 StreamlinkLogForm.GetInstance().RemoveHttpHost(sender as StreamlinkHttpHost);
-            })));
+            }));
         }
 
         protected override void Dispose(bool disposing)

@@ -118,13 +118,13 @@ namespace Clitch.Controls
         /// </summary>
         private void TabContainer_TabClosing(object sender, TabControlCancelEventArgs e)
         {
-            if ((TabPage) e.TabPage is ProviderTabPage)
+            if (e.TabPage is ProviderTabPage)
             {
                 var tab = (ProviderTabPage) e.TabPage;
                 tab.Provider.StopUpdating();
                 ProviderPages.Remove(tab.Provider);
             }
-            else if ((TabPage)e.TabPage is DetailTabPage)
+            else if (e.TabPage is DetailTabPage)
             {
                 var tab = (DetailTabPage) e.TabPage;
 

@@ -547,7 +547,7 @@ namespace Clitch.Forms
                 }
 
                 // get the details of the channel that has started hosting us
-                BackgroundTask<Stream> task = new BackgroundTask<Stream>(new BackgroundTask<Stream>.MethodDelegate(() =>
+                BackgroundTask<Stream> task = new BackgroundTask<Stream>(() =>
                 {
                     Stream stream;
 
@@ -580,7 +580,7 @@ namespace Clitch.Forms
                     }
 
                     return stream;
-                }));
+                });
                 task.Finished += ((object obj, BackgroundTaskFinishedEventArgs<Stream> args) =>
                 {
                     if (args.Result != null)

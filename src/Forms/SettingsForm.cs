@@ -143,7 +143,7 @@ namespace Clitch.Forms
         private void AutoReloadCheckbox_CheckedChanged(object sender, EventArgs e)
         {
             AutoReloadIntervalSelector.Enabled = AutoReloadCheckBox.Checked;
-            ValidatedSettings.ReloadInterval.Value = (uint)(AutoReloadCheckBox.Checked ? (uint)AutoReloadIntervalSelector.SelectedItem : 0);
+            ValidatedSettings.ReloadInterval.Value = AutoReloadCheckBox.Checked ? (uint)AutoReloadIntervalSelector.SelectedItem : 0;
         }
 
         private void FollowedChannelsUpdateButton_Click(object sender, EventArgs e)

@@ -17,7 +17,7 @@ namespace Clitch.Twitch
         /// A whole line compared for equality, so any other notice text does not count as a login
         /// failure.
         /// </summary>
-        private static readonly string AUTHENTICATION_ERROR_MESSAGE = string.Format(":{0} NOTICE * :Error logging in", (object)TMI_SERVER);
+        private static readonly string AUTHENTICATION_ERROR_MESSAGE = string.Format(":{0} NOTICE * :Error logging in", TMI_SERVER);
         /// <summary>
         /// Placeholders are the escaped server name and the lower-cased channel; the user prefix
         /// must repeat one name three times, as in "bob!bob@bob.", or the user group stays empty.
