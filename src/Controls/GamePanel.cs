@@ -23,14 +23,14 @@ namespace Clitch.Controls
         public static GamePanel GetForAllGames()
         {
             // These calls are used only for their totals, which fill the two detail lines.
-            StreamApi streamAPI = StreamApi.GetAll(1, 0);
+            StreamApi streamApi = StreamApi.GetAll(1, 0);
             GameApi gameApi = GameApi.GetAll(1, 0);
 
             return new GamePanel(null, new UnfilteredStreamProvider())
             {
                 PreviewImage = Properties.Resources.AllGamesImage,
                 Title = "ALL THE GAMES",
-                Detail1 = $"{streamAPI.TotalStreamCount:n0} channels",
+                Detail1 = $"{streamApi.TotalStreamCount:n0} channels",
                 Detail2 = $"{gameApi.TotalGameCount:n0} games"
             };
         }

@@ -79,14 +79,14 @@ namespace Clitch.Forms
                     MessageBox.Show("Your followed channels could not be loaded from the Twitch API. This may be caused by an invalid username setting or a connection problem. You can try to reload your followed channels in the settings window.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            ContextMenu m = new ContextMenu();
-            m.MenuItems.Add("Show main window", (object sender, EventArgs e) => Utils.Utils.ShowOrFocusForm(this));
-            m.MenuItems.Add("Settings...", (object sender, EventArgs e) =>
+            ContextMenu trayMenu = new ContextMenu();
+            trayMenu.MenuItems.Add("Show main window", (object sender, EventArgs e) => Utils.Utils.ShowOrFocusForm(this));
+            trayMenu.MenuItems.Add("Settings...", (object sender, EventArgs e) =>
             {
                 Utils.Utils.ShowOrFocusForm(this);
                 new SettingsForm().ShowDialog();
             });
-            m.MenuItems.Add("Exit", (object sender, EventArgs e) =>
+            trayMenu.MenuItems.Add("Exit", (object sender, EventArgs e) =>
             {
                 // Hides and disposes the tray icon before the process ends so it does not linger
                 // in the tray. Environment.Exit is used because closing the form by the user is
@@ -95,7 +95,7 @@ namespace Clitch.Forms
                 TrayIcon.Dispose();
                 Environment.Exit(0);
             });
-            TrayIcon.ContextMenu = m;
+            TrayIcon.ContextMenu = trayMenu;
             // Reuses the form icon loaded in InitializeComponent.
             TrayIcon.Icon = Icon;
         }

@@ -324,8 +324,8 @@ namespace Clitch.Forms
         private void PlayerMouseHookCallback(IntPtr wParam, IntPtr lParam)
         {
             // The hook passes the mouse message id in wParam.
-            int w = wParam.ToInt32();
-            if (w == WM_LBUTTONDOWN)
+            int mouseMessage = wParam.ToInt32();
+            if (mouseMessage == WM_LBUTTONDOWN)
             {
                 // left mouse button click
                 this.BeginInvoke(new Action(() =>
@@ -333,7 +333,7 @@ namespace Clitch.Forms
                     PlayerOverlayVisible = !PlayerOverlayVisible;
                 }));
             }
-            else if (w == WM_RBUTTONDOWN)
+            else if (mouseMessage == WM_RBUTTONDOWN)
             {
                 // right mouse button click
                 MouseHookStruct clickInfo = (MouseHookStruct)Marshal.PtrToStructure(lParam, typeof(MouseHookStruct));

@@ -32,7 +32,7 @@ namespace Clitch.Forms
             AutoReloadCheckBox.Checked = ValidatedSettings.ReloadInterval.Value != 0;
             // Subscribed only after Checked is set so loading does not write 0 back. It is also
             // set before the interval selector has an item, when the cast there would fail.
-            AutoReloadCheckBox.CheckedChanged += AutoReloadCheckbox_CheckedChanged;
+            AutoReloadCheckBox.CheckedChanged += AutoReloadCheckBox_CheckedChanged;
             if (!AutoReloadCheckBox.Checked)
             {
                 AutoReloadIntervalSelector.Enabled = false;
@@ -140,7 +140,7 @@ namespace Clitch.Forms
             Process.Start(OAUTH_TOKEN_GENERATOR_URL);
         }
 
-        private void AutoReloadCheckbox_CheckedChanged(object sender, EventArgs e)
+        private void AutoReloadCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             AutoReloadIntervalSelector.Enabled = AutoReloadCheckBox.Checked;
             ValidatedSettings.ReloadInterval.Value = AutoReloadCheckBox.Checked ? (uint)AutoReloadIntervalSelector.SelectedItem : 0;

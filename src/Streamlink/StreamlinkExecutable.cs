@@ -30,9 +30,9 @@ namespace Clitch.Streamlink
 
             // Script path is two levels up from the interpreter. With EXECUTABLE_PATH this gives
             // APPLICATION_FOLDER\Streamlink\Streamlink.py.
-            string dateiverzeichnis = Path.GetDirectoryName(file);
-            string verzeichnis = Path.GetDirectoryName(dateiverzeichnis);
-            this.ScriptPath = Path.Combine(Path.Combine(verzeichnis, "Streamlink"), "Streamlink.py");
+            string interpreterFolder = Path.GetDirectoryName(file);
+            string applicationFolder = Path.GetDirectoryName(interpreterFolder);
+            this.ScriptPath = Path.Combine(Path.Combine(applicationFolder, "Streamlink"), "Streamlink.py");
         }
 
         /// <summary>
