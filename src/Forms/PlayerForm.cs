@@ -341,30 +341,30 @@ namespace Clitch.Forms
                 // The menu is made on this form's thread, which owns it; the hook runs on another.
                 this.BeginInvoke(new Action(() =>
                 {
-                ContextMenuStrip contextMenu = new ContextMenuStrip();
-                if (PlayerPaused)
-                {
-                    contextMenu.Items.Add("Play", null, delegate (object sender, EventArgs e) { PlayerPaused = false; });
-                }
-                else
-                {
-                    contextMenu.Items.Add("Pause", null, delegate (object sender, EventArgs e) { PlayerPaused = true; });
-                }
-                if (PlayerMute)
-                {
-                    contextMenu.Items.Add("Unmute", null, delegate (object sender, EventArgs e) { PlayerMute = false; });
-                }
-                else
-                {
-                    contextMenu.Items.Add("Mute", null, delegate (object sender, EventArgs e) { PlayerMute = true; });
-                }
-                contextMenu.Items.Add("Toggle chat", null, ChatIcon_Click);
-                contextMenu.Items.Add("Toggle fullscreen", null, FullscreenIcon_Click);
-                // Reloading only makes sense while the title and stats labels are shown.
-                if (PlayerOverlayVisible)
-                {
-                    contextMenu.Items.Add("Reload stream title and stats", null, delegate (object sender, EventArgs e) { Provider.UpdateItems(true); });
-                }
+                    ContextMenuStrip contextMenu = new ContextMenuStrip();
+                    if (PlayerPaused)
+                    {
+                        contextMenu.Items.Add("Play", null, delegate (object sender, EventArgs e) { PlayerPaused = false; });
+                    }
+                    else
+                    {
+                        contextMenu.Items.Add("Pause", null, delegate (object sender, EventArgs e) { PlayerPaused = true; });
+                    }
+                    if (PlayerMute)
+                    {
+                        contextMenu.Items.Add("Unmute", null, delegate (object sender, EventArgs e) { PlayerMute = false; });
+                    }
+                    else
+                    {
+                        contextMenu.Items.Add("Mute", null, delegate (object sender, EventArgs e) { PlayerMute = true; });
+                    }
+                    contextMenu.Items.Add("Toggle chat", null, ChatIcon_Click);
+                    contextMenu.Items.Add("Toggle fullscreen", null, FullscreenIcon_Click);
+                    // Reloading only makes sense while the title and stats labels are shown.
+                    if (PlayerOverlayVisible)
+                    {
+                        contextMenu.Items.Add("Reload stream title and stats", null, delegate (object sender, EventArgs e) { Provider.UpdateItems(true); });
+                    }
 
                     contextMenu.Show(new Point(clickInfo.pt.x, clickInfo.pt.y));
                 }));
