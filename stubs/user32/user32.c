@@ -281,7 +281,7 @@ intptr_t CallNextHookEx(void *hhk, int nCode, intptr_t wParam, intptr_t lParam)
     return 0;
 }
 
-/* The one message sent is WM_CHANGEUISTATE, which asks to hide focus cues: the stand-in ignores it. */
+/* The one message sent is WM_UPDATEUISTATE, which asks to hide focus cues: the stand-in ignores it. */
 intptr_t SendMessage(void *hWnd, uint32_t Msg, intptr_t wParam, intptr_t lParam)
 {
     return 0;
