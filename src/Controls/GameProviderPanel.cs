@@ -165,7 +165,7 @@ public class GameProviderPanel : UserControl
         // Null means the all-streams entry could not be built; the current list is kept.
         if (e.Result == null) return;
         
-        Action updateControls = new Action(() =>
+        Action updateControls = () =>
         {
             int scrollValue = GameContainer.VerticalScroll.Value;
             GameContainer.Controls.ClearAndDispose();
@@ -179,7 +179,7 @@ public class GameProviderPanel : UserControl
                 GameContainer.VerticalScroll.Value = scrollValue;
 
             GameContainer.PerformLayout();
-        });
+        };
 
         // The loader may finish off the UI thread.
         Utils.Utils.InvokeIfRequired(this, updateControls);

@@ -373,7 +373,7 @@ namespace Clitch.Forms
 
         private void Player_Playing(object sender, VlcMediaPlayerPlayingEventArgs e)
         {
-            ThreadStart setUpPlayer = new ThreadStart(() =>
+            ThreadStart setUpPlayer = () =>
             {
                 int volume = Settings.ValidatedSettings.PlayerVolume.Value;
                 bool hasVideo = false;
@@ -384,7 +384,7 @@ namespace Clitch.Forms
                     Thread.Sleep(10);
                 }
 
-                Action volumeAction = new Action(() =>
+                Action volumeAction = () =>
                 {
                     // Assigning VolumeSlider.Value raises ValueChanged, which writes the positive
                     // volume back to the setting. It runs before the mute below, so that it does
@@ -413,7 +413,7 @@ namespace Clitch.Forms
                     {
                         PlayerOverlayVisible = true;
                     }
-                });
+                };
                 Utils.Utils.InvokeIfRequired(this, volumeAction);
 
                 // hasVideo is set inside volumeAction. This check relies on that action having run
@@ -433,7 +433,7 @@ namespace Clitch.Forms
 
                     while (playerThreadId == 0 && DateTime.Now <= timeOut)
                     {
-                        Action threadIdAction = new Action(() =>
+                        Action threadIdAction = () =>
                         {
                             IntPtr hWnd = GetPlayerWindowHandle();
                             if (hWnd != IntPtr.Zero)
@@ -441,13 +441,13 @@ namespace Clitch.Forms
                                 uint processId; // don't care about this, but it's required for the parameter
                                 playerThreadId = GetWindowThreadProcessId(hWnd, out processId);
                             }
-                        });
+                        };
                         Utils.Utils.InvokeIfRequired(this, threadIdAction);
 
                         Thread.Sleep(500);
                     }
 
-                    Action hookAction = new Action(() =>
+                    Action hookAction = () =>
                     {
                         // Without a hook, the overlay could never be toggled by clicking on video,
                         // so the window is closed instead of left without controls.
@@ -463,10 +463,10 @@ namespace Clitch.Forms
                             // PlayerMouseHookCallback.
                             PlayerMouseHook = new WindowsHook(HookType.WH_MOUSE, PlayerMouseHookCallback, IntPtr.Zero, playerThreadId);
                         }
-                    });
+                    };
                     Utils.Utils.InvokeIfRequired(this, hookAction);
                 }
-            });
+            };
 
             // The window may be closed before the setup is done. Dispose sets Player to null before
             // the form is torn down, so a failure after that ends the setup without an error.
@@ -567,7 +567,7 @@ namespace Clitch.Forms
                     {
                         string msg = string.Format("{0} is now hosting the channel \"{1}\". Do you want to be redirected to the details of this stream in the main window?",
                                                   HttpHost.StreamInfo.ChannelInfo.DisplayName, stream.ChannelInfo.DisplayName);
-                        Action msgboxAction = new Action(() =>
+                        Action msgboxAction = () =>
                         {
                             if (MessageBox.Show(msg, "Host started", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                             {
@@ -575,27 +575,27 @@ namespace Clitch.Forms
                                 // treats the same as a failed lookup.
                                 stream = null;
                             }
-                        });
+                        };
                         Utils.Utils.InvokeIfRequired(this, msgboxAction);
                     }
 
                     return stream;
                 });
-                task.Finished += ((object obj, BackgroundTaskFinishedEventArgs<Stream> args) =>
+                task.Finished += (object obj, BackgroundTaskFinishedEventArgs<Stream> args) =>
                 {
                     if (args.Result != null)
                     {
                         // show the details of the channel that has just started to host us in the main window
                         MainForm mainForm = MainForm.GetInstance();
-                        Action act = new Action(() =>
+                        Action act = () =>
                         {
                             mainForm.LoadStreamDetails(args.Result);
                             Utils.Utils.ShowOrFocusForm(mainForm);
-                        });
+                        };
                         // The main window is updated on its own thread, not on this form's thread.
                         Utils.Utils.InvokeIfRequired(mainForm, act);
                     }
-                });
+                };
                 task.Start();
             }
         }

@@ -51,11 +51,8 @@ namespace Clitch.Providers
                 this.StopUpdating();
             }
 
-            //run the timer cod in a new thread for concurrency
-            System.Threading.Thread updateThread = new System.Threading.Thread(new System.Threading.ThreadStart
-            (
-                delegate() { this.UpdateTimer_Elapsed(this.UpdateTimer, null); }
-            ));
+            //run the timer code in a new thread for concurrency
+            System.Threading.Thread updateThread = new System.Threading.Thread(() => this.UpdateTimer_Elapsed(this.UpdateTimer, null));
             updateThread.Start();
 
             //start the timer again if it was stopped to be reset
