@@ -587,13 +587,13 @@ namespace Clitch.Forms
                     {
                         // show the details of the channel that has just started to host us in the main window
                         MainForm mainForm = MainForm.GetInstance();
-                        Action act = () =>
+                        Action showStreamDetails = () =>
                         {
                             mainForm.LoadStreamDetails(args.Result);
                             Utils.Utils.ShowOrFocusForm(mainForm);
                         };
                         // The main window is updated on its own thread, not on this form's thread.
-                        Utils.Utils.InvokeIfRequired(mainForm, act);
+                        Utils.Utils.InvokeIfRequired(mainForm, showStreamDetails);
                     }
                 };
                 task.Start();
