@@ -8,7 +8,7 @@ namespace Clitch.Providers
 		public ICollection<Stream> GetStreams(uint limit, uint offset)
 		{
 			// Limit and offset pass straight through, paging over all current broadcasts.
-			return Clitch.Twitch.StreamApi.GetAll(limit, offset).Streams;
+			return StreamApi.GetAll(limit, offset).Streams;
 		}
 
 		public string GetTitle()
