@@ -149,8 +149,8 @@ namespace Clitch.Twitch
                 }
 
                 // Keep-alive: the server expects this exact reply or it drops the connection.
-                if (line == "PING :tmi.twitch.tv") {
-                    SendRawMessage("PONG :tmi.twitch.tv");
+                if (line == "PING :" + TMI_SERVER) {
+                    SendRawMessage("PONG :" + TMI_SERVER);
                 } else if (line.StartsWith(string.Format(":{0} RECONNECT", TMI_SERVER))) {
                     // On a reconnect request the same credentials and channel are reused for a
                     // fresh connection, whose own thread reads from then on.
