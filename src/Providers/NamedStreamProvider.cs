@@ -5,7 +5,8 @@ using Clitch.Twitch;
 namespace Clitch.Providers
 {
     /// <summary>
-    /// Streams for a fixed set of channel ids.
+    /// Streams for a fixed set of channel ids. Without an Equals override, two instances are equal
+    /// only when they are the same object.
     /// </summary>
     public class NamedStreamProvider : Provider<Stream>
     {
@@ -19,9 +20,6 @@ namespace Clitch.Providers
             this.ChannelIds = channelIds;
         }
 
-        /// <summary>
-        /// Without an Equals override, two instances are equal only when they are the same object.
-        /// </summary>
         public override List<Stream> GetItems(uint limit, uint offset)
         {
             return StreamApi.GetForChannelIds(this.ChannelIds, limit, offset).Streams;
