@@ -42,7 +42,7 @@ namespace Clitch.Forms
         private PictureBox SearchIcon;
         private PictureBox LivestreamerLogIcon;
         private PictureBox FollowedStreamsIcon;
-        internal NotifyIcon TrayIcon;
+        private NotifyIcon TrayIcon;
         private TableLayoutPanel MainLayout;
         private StreamTabControl StreamTabs;
 
@@ -86,15 +86,7 @@ namespace Clitch.Forms
                 Utils.Utils.ShowOrFocusForm(this);
                 new SettingsForm().ShowDialog();
             });
-            trayMenu.MenuItems.Add("Exit", (object sender, EventArgs e) =>
-            {
-                // Hides and disposes the tray icon before the process ends so it does not linger
-                // in the tray. Environment.Exit is used because closing the form by the user is
-                // cancelled in MainForm_FormClosing.
-                TrayIcon.Visible = false;
-                TrayIcon.Dispose();
-                Environment.Exit(0);
-            });
+            trayMenu.MenuItems.Add("Exit", (object sender, EventArgs e) => ExitApplication());
             TrayIcon.ContextMenu = trayMenu;
             // Reuses the form icon loaded in InitializeComponent.
             TrayIcon.Icon = Icon;
@@ -113,6 +105,19 @@ namespace Clitch.Forms
             if (!Instance.IsHandleCreated)
                 Instance.CreateHandle();
             return Instance;
+        }
+
+        /// <summary>
+        /// Ends Clitch at once, without running the normal form-closing path.
+        /// </summary>
+        public void ExitApplication()
+        {
+            // Hides and disposes the tray icon before the process ends so it does not linger
+            // in the tray. Environment.Exit is used because closing the form by the user is
+            // cancelled in MainForm_FormClosing.
+            TrayIcon.Visible = false;
+            TrayIcon.Dispose();
+            Environment.Exit(0);
         }
 
         /// <summary>

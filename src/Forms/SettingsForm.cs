@@ -200,12 +200,8 @@ namespace Clitch.Forms
 
         private void ApplicationUpdater_UpdateStarting(object sender, UpdateStartingEventArgs e)
         {
-            // Hides and disposes the main window's tray icon, as its Exit menu item does, so it does not
-            // linger in the tray; then ends the process at once, without running the normal form-closing path.
-            NotifyIcon trayIcon = MainForm.GetInstance().TrayIcon;
-            trayIcon.Visible = false;
-            trayIcon.Dispose();
-            Environment.Exit(0);
+            // Ends Clitch as the tray menu's Exit item does.
+            MainForm.GetInstance().ExitApplication();
         }
     }
 }
